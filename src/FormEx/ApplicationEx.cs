@@ -28,25 +28,20 @@ namespace Veltetec.oComponent.FormEx
         //     exe进程的名称，作为mutex的名称
         public static void Run(Form mainForm, string exeName)
         {
-            MessageBox.Show("70");
             if (!enableMutilInstance)//禁止复制 运行程序
             {
-                MessageBox.Show("71");
                 bool createNew;
                 // The check only finds another copy if every copy passes the same exeName.
                 Mutex mutex = new Mutex(false, exeName, out createNew);
-                MessageBox.Show("72");
                 // A zero timeout returns at once. True means this process now holds the named
                 // mutex. False means another holder has it, and the form is never shown.
                 if (!mutex.WaitOne(0, false))
                 {
-                    MessageBox.Show("73");
                     //提示程序已在运行
                     string key = string.Format("0x{0:x4}.ini", CultureInfo.CurrentUICulture.LCID);
                     switch (key)
                     {
                         case "0x0804.ini":
-                            MessageBox.Show("74");
                             MessageBox.Show("程序已经运行");
                             break;
                         case "0x0404.ini":
@@ -63,10 +58,8 @@ namespace Veltetec.oComponent.FormEx
                     return;
                 }
             }
-            MessageBox.Show("75");
 
             Application.Run(mainForm);
-            MessageBox.Show("76");
         }
 
         /// <summary>

@@ -178,9 +178,9 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         private void InitializeComponent()
         {
-            this.picList = new Veltetec.oComponent.FormEx.PictureList();
+            this.picList = new Veltetec.oComponent.PictureList();
             this.btApply = new System.Windows.Forms.Button();
-            this.tabBar = new Veltetec.oComponent.FormEx.TabBar();
+            this.tabBar = new Veltetec.oComponent.TabBar();
             this.SuspendLayout();
             // 
             // cpik
