@@ -13,7 +13,7 @@ namespace Veltetec.oComponent
     /// A tab that shows its ContextControls while selected. When it becomes selected, it hides the
     /// controls linked to its sibling TabButtons.
     /// </summary>
-    class TabButton:Control
+    public class TabButton:Control
     {
         private Image smallIcon=null;
         private string txt = "TabButton";

@@ -51,12 +51,13 @@ namespace Veltetec.oComponent
            get
            {
               // In the designer there is no window, so IntPtr.Zero is returned instead of reading
-              // the base class's non-public Handle by reflection.
+              // the base class's non-public Handle by reflection. Mono's ToolTip has no such
+              // property, and IntPtr.Zero is returned there too.
               if(!this.DesignMode)
               {
                  Type t = typeof(ToolTip);//注意这里的类名字；
                  PropertyInfo p = t.GetProperty("Handle",BindingFlags.Instance|BindingFlags.NonPublic);
-                 IntPtr pIntPtr = (IntPtr)p.GetValue(this,null);
+                 IntPtr pIntPtr = p == null ? IntPtr.Zero : (IntPtr)p.GetValue(this,null);
                  return pIntPtr;
               }
               else

@@ -155,6 +155,10 @@ namespace Veltetec.oComponent.FormEx
             FieldInfo[] nInfo = this.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic|BindingFlags.Instance);
             foreach (FieldInfo f in nInfo)
             {
+                // Mono's own Form keeps internal fields, such as its scroll bars, that are
+                // returned here too; those belong to the framework, not to this form.
+                if (f.DeclaringType.Assembly == typeof(Form).Assembly)
+                    continue;
                 // Matches on the exact type name, so a subclass of a listed type falls through to
                 // the default case.
                 switch (f.FieldType.Name)
