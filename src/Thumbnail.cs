@@ -85,7 +85,10 @@ namespace Veltetec.oComponent
             Bitmap newImg = null;
             newImg = new Bitmap(rcWidth, rcHeight);
             //转换图片的透明度为白色;
-            newImg.SetResolution(imgOrg.HorizontalResolution, imgOrg.VerticalResolution);
+            // Under Mono a picture read from an HBITMAP has no resolution (0 dpi), which
+            // SetResolution refuses; the new bitmap then keeps its own.
+            if (imgOrg.HorizontalResolution > 0 && imgOrg.VerticalResolution > 0)
+                newImg.SetResolution(imgOrg.HorizontalResolution, imgOrg.VerticalResolution);
             
             Graphics g = Graphics.FromImage(newImg);
             Color colorRect = Color.FromArgb(255, 255, 255, 255);
