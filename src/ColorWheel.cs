@@ -94,10 +94,18 @@ namespace Veltetec.oComponent
             double radius = r.Width / 2.0;
             double dx = p.X - (r.X + radius);
             double dy = (r.Y + radius) - p.Y;
-            hue = (Math.Atan2(dy, dx) * 180 / Math.PI + 360) % 360;
+            hue = HueAt(dx, dy);
             saturation = Math.Min(1.0, Math.Sqrt(dx * dx + dy * dy) / radius);
             SetLightnessBar(lightnessBar.Percent);
             SelectColor();
+        }
+
+        /// <summary>
+        /// 相对圆心的偏移(向右、向上为正)对应的色相，色轮图片和取色共用
+        /// </summary>
+        private static double HueAt(double dx, double dy)
+        {
+            return (Math.Atan2(dy, dx) * 180 / Math.PI + 360) % 360;
         }
 
         private void lightnessBar_SelectedValueChanged(object sender, EventArgs e)
@@ -155,7 +163,7 @@ namespace Veltetec.oComponent
                     double d = Math.Sqrt(dx * dx + dy * dy);
                     if (d > radius)
                         continue;
-                    hsl.Hue = (Math.Atan2(dy, dx) * 180 / Math.PI + 360) % 360;
+                    hsl.Hue = HueAt(dx, dy);
                     hsl.Saturation = d / radius;
                     bmp.SetPixel(x, y, hsl.Color);
                 }
