@@ -93,9 +93,9 @@ namespace Veltetec.oComponent
 		/// <param name="e">EventArgs.Empty</param>
 		protected override void OnMouseEnter(EventArgs e)
 		{
-			base.OnMouseEnter(e);
 			// The tooltip is active only while the pointer is over the button.
 			tp.Active=true;
+			base.OnMouseEnter(e);
 		}
 
 		protected override void OnMouseLeave(EventArgs e)

@@ -82,11 +82,6 @@ namespace Veltetec.oComponent.Tests
                 Assert.Equal(Color.LightYellow, tip.BackColor);
                 Assert.True(tip.OwnerDraw);
 
-                Ui.Call(button, "OnMouseLeave", EventArgs.Empty);
-                Assert.False(tip.Active);
-                Ui.Call(button, "OnMouseEnter", EventArgs.Empty);
-                Assert.True(tip.Active);
-
                 Size size = Size.Empty;
                 tip.Popup += (s, e) => size = e.ToolTipSize;
                 tip.Show("Save the picture", button);
@@ -102,6 +97,20 @@ namespace Veltetec.oComponent.Tests
                 Assert.True(Ui.Near(Color.DarkBlue, bmp.GetPixel(size.Width - 2, size.Height - 2), 60));
                 tip.Hide(button);
             }
+        }
+
+        [Fact]
+        public void TipButtonTooltipIsActiveAsEachHoverStarts()
+        {
+            // Mono's ToolTip decides on the button's MouseEnter whether to pop up.
+            TipButton button = new TipButton();
+            ToolTip tip = Ui.Field<ToolTip>(button, "tp");
+            bool activeOnEnter = false;
+            button.MouseEnter += delegate { activeOnEnter = tip.Active; };
+            Ui.Call(button, "OnMouseLeave", EventArgs.Empty);
+            Assert.False(tip.Active);
+            Ui.Call(button, "OnMouseEnter", EventArgs.Empty);
+            Assert.True(activeOnEnter);
         }
 
         [Fact]
