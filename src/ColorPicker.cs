@@ -132,7 +132,7 @@ namespace Veltetec.oComponent
         private void OnColorTableSelectionChanged(object sender, EventArgs e)
         {
             Color tmpC = colorTableEx.SelectedColor;
-            if (tmpC != this.SelectedRGBColor)
+            if (tmpC != selectedBaseRGBColor)
             {
                 selectedBaseRGBColor = tmpC;
                 colorWheel.SelectedRGBColor = tmpC;

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
@@ -27,9 +28,9 @@ namespace Veltetec.oComponent
             if (this.exclusion)
             {
                 selected = true;
-                // Requires a parent whose children are all ColorRectangle, because foreach casts
-                // each one.
-                foreach(ColorRectangle ctl in  this.Parent.Controls)
+                // Only the ColorRectangle children of the parent are deselected; other controls
+                // are skipped.
+                foreach(ColorRectangle ctl in  this.Parent.Controls.OfType<ColorRectangle>())
                 {
                     if (ctl != this)
                     {

@@ -20,12 +20,14 @@ namespace Veltetec.oComponent
 
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
             // The repaint wipes the overlay that DrawButton drew straight onto the window.
             this.Refresh();
         }
 
         protected override void OnMouseEnter(EventArgs e)
         {            
+            base.OnMouseEnter(e);
             // Hover overlays BackColor at alpha 128 of 255. Pressing uses 64, so more of the
             // picture shows through.
             DrawButton(128);
@@ -33,6 +35,7 @@ namespace Veltetec.oComponent
 
         protected  override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             DrawButton(64);
         }
 

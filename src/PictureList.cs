@@ -56,8 +56,9 @@ namespace Veltetec.oComponent
                 {
                     listImage.Clear();
                     // Copies the array into a new list. A null value makes the List constructor
-                    // throw ArgumentNullException.
+                    // throw ArgumentNullException. A selection past the new end is dropped.
                     listImage = new List<Image>(value);
+                    if (selectedIndex >= listImage.Count) selectedIndex = -1;
                     this.Invalidate();
                 }
             }
@@ -140,9 +141,9 @@ namespace Veltetec.oComponent
                     rectImg.X = j * imgWidth + imgLeft;
                     rectImg.Y = i * imgHeight + imgTop;
 
-                    // A click outside every cell keeps the previous index. A click can also select
-                    // an empty cell in the last row.
-                    if (rectImg.Contains(PointToClient(MousePosition))) { selectedIndex = i * columns + j; }
+                    // A click outside every cell, or on an empty cell of the last row, keeps the
+                    // previous index.
+                    if (rectImg.Contains(PointToClient(MousePosition)) && i * columns + j < listImage.Count) { selectedIndex = i * columns + j; }
                 }
             }
 
@@ -168,7 +169,7 @@ namespace Veltetec.oComponent
                     rectImg.Y = i * imgHeight + imgTop;
                     if (selectedIndex == i * columns + j)
                     {
-                        g.DrawRectangle(new Pen(Color.Blue, 5), rectImg);
+                        using (Pen pen = new Pen(Color.Blue, 5)) g.DrawRectangle(pen, rectImg);
                     }
                     
                 }
@@ -180,9 +181,9 @@ namespace Veltetec.oComponent
             // With no images, nothing is drawn, not even the selection border, and the layout is
             // not recomputed.
             if (listImage.Count <= 0) return;
-            // Every paint resets the grid to 4 columns and recomputes rows and offsets from the
-            // current size and image count.
-            Columns = 4;
+            // Every paint recomputes rows and offsets from the current columns, size and image
+            // count.
+            Columns = columns;
             // Draws off-screen first, then copies to the screen in one step.
             Bitmap bg = new Bitmap(this.Width, this.Height);
             Graphics g = Graphics.FromImage(bg);

@@ -108,6 +108,7 @@ namespace Veltetec.oComponent
                // Entries are applied in button order. With 3 tabs, "A,,C" sets the first and third
                // texts and leaves the second; extra entries are ignored. A null value throws.
                string[] strValue = value.Split(',');
+               base.Text = value;
                int strIndex = 0;
                for (int i = 0; i < this.tabCount; ++i)
                {

@@ -80,7 +80,7 @@ namespace Veltetec.oComponent
                     // Hides the sibling's linked controls, since its selected flag was just
                     // cleared.
                     this.OnContextControlChanged(tb.ContextControls,tb.selected);
-                    tb.BackgroundImage = this.defalutImage;
+                    tb.BackgroundImage = tb.defalutImage;
                     tb.Top = 0;
                     tb.Height = this.Height + 2;
                  }
@@ -209,9 +209,20 @@ namespace Veltetec.oComponent
             }
             set
             {
-                selected = value;
-               // Runs the selection layout, which also deselects sibling tabs.
-               this.DrawSeletedStauts();
+               if (selected == value)
+                  return;
+               selected = value;
+               // Selecting runs the selection layout, which also deselects sibling tabs; deselecting
+               // puts this tab back as a sibling and hides its linked controls.
+               if (value)
+                  this.DrawSeletedStauts();
+               else
+               {
+                  this.Top -= 2;
+                  this.Height += 2;
+                  this.OnContextControlChanged(this.ContextControls, false);
+                  this.BackgroundImage = this.defalutImage;
+               }
             }
         }
 

@@ -33,8 +33,9 @@ namespace Veltetec.oComponent
 
             if (hbit == IntPtr.Zero)
             {
-                // Keeps retrying until the file opens for reading and has content, waiting 500 ms
-                // after each failed open. The loop has no other exit.
+                // Keeps retrying until the file opens for reading and has content, closing the
+                // empty stream and waiting 500 ms after each try. A missing or unreadable file
+                // throws instead.
                 while (true)
                 {
                     try
@@ -42,9 +43,13 @@ namespace Veltetec.oComponent
                         fs = new FileStream(strFilePath, FileMode.Open, FileAccess.Read);
                         if (fs.Length != 0)
                             break;
+                        fs.Close();
+                        Thread.Sleep(500);
                     }
-                    catch
+                    catch (IOException)
                     {
+                        if (!File.Exists(strFilePath))
+                            throw;
                         Thread.Sleep(500);
                     }
                 }
@@ -111,11 +116,13 @@ namespace Veltetec.oComponent
                 fs = null;
             }
 
-            // Building the result from an HBITMAP gives an image that does not depend on newImg,
-            // so newImg can be disposed. colorRect is the background for transparent pixels.
+            // Building the result from an HBITMAP gives an image that does not depend on newImg
+            // or on the HBITMAP, so both can be released. colorRect is the background for
+            // transparent pixels.
             IntPtr hobmp = newImg.GetHbitmap(colorRect);
             newImg.Dispose();
             Image img = Image.FromHbitmap(hobmp);
+            Win32.DeleteObject(hobmp);
             return img;  
         }
     }

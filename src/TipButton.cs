@@ -122,6 +122,7 @@ namespace Veltetec.oComponent
 			ReleaseRes();
 			if( disposing )
 			{
+				tp.Dispose();
 				if(components != null)
 				{
 					components.Dispose();

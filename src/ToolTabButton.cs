@@ -61,10 +61,11 @@ namespace Veltetec.oComponent
                   using (SolidBrush sb = new SolidBrush(this.ForeColor))
                   {
                       // Text starts 3 pixels right of the symbol, or at 0 when the symbol is
-                      // hidden.
+                      // hidden, and runs to the right edge.
                       Rectangle Rect = new Rectangle(new Point(SymbolRectangle.Right + 3, SymbolRectangle.Top), new Size(Width, Height - 1));
                       if (!showUnfoldFlag)
                           Rect.X = 0;
+                      Rect.Width = Width - Rect.X;
                      e.Graphics.DrawString(Text, Font, sb, Rect, sf);
                   }
                }

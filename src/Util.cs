@@ -29,6 +29,7 @@ namespace Veltetec.oComponent
             if (cornerRadius <= 0.0F)
             {
                 g.DrawRectangle(pen, RectI(rectF));
+                pen.Dispose();
                 return;
             }
             else

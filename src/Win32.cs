@@ -5,7 +5,7 @@ using System.Text;
 namespace Veltetec.oComponent
 {
     /// <summary>
-    /// Windows API 声明：ini 文件读写（kernel32）和窗口消息（user32）
+    /// Windows API 声明：ini 文件读写（kernel32）、窗口消息（user32）和 GDI 对象释放（gdi32）
     /// </summary>
     public static class Win32
     {
@@ -36,5 +36,8 @@ namespace Veltetec.oComponent
 
         [DllImport("user32.dll")]
         public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+
+        [DllImport("gdi32.dll")]
+        public static extern bool DeleteObject(IntPtr hObject);
     }
 }

@@ -45,6 +45,10 @@ namespace Veltetec.oComponent
 		/// 互斥属性为true时，是否为按钮组内的默认按钮
 		/// </summary>
 		private bool isDefaultButton;
+		/// <summary>
+		/// Selected as last set while SelfLocking was false; SelfLocking applies it when turned on
+		/// </summary>
+		private bool pendingSelected;
 		
 		#region 窗体设计器生成的代码
 		/// <summary> 
@@ -139,6 +143,9 @@ namespace Veltetec.oComponent
             set
             {
                   selfLocking = value;
+                  // The designer writes Selected before SelfLocking (name order), so a selection
+                  // set first takes effect here.
+                  if (selfLocking && pendingSelected) { pendingSelected = false; Selected = true; }
             }
         }
 
@@ -157,9 +164,9 @@ namespace Veltetec.oComponent
 		public Image ImageDefault 
 		{
 			get{return imageDefault;}
-			// Only ImageDefault updates the display at once; the other images show at the next
-			// state change.
-			set{imageDefault = value;this.BackgroundImage = value;}
+			// Only ImageDefault updates the display at once, and only while it is the picture of
+			// the current state; the other images show at the next state change.
+			set{imageDefault = value;if (Enabled && !selected) this.BackgroundImage = value;}
 		}
 
 
@@ -212,10 +219,11 @@ namespace Veltetec.oComponent
 			set
 			{
 				selected = value;
-                // Selected only sticks when SelfLocking is already true; otherwise it is reset to
-                // false. With Exclusion, setting it true also releases the group's other buttons.
+                // Selected only sticks when SelfLocking is true; otherwise it is reset to false and
+                // kept for SelfLocking. With Exclusion, setting it true also releases the group's
+                // other buttons.
                 if (selfLocking) OnSelfLockSelected(value);
-                else selected = false;//没有自锁功能时永远不可能被选中
+                else { pendingSelected = value; selected = false; }//没有自锁功能时永远不可能被选中
 			}
 		}
 		#endregion
@@ -343,7 +351,7 @@ namespace Veltetec.oComponent
 		/// <param name="e">EventArgs.Empty</param>	
 		protected override void OnEnabledChanged(EventArgs e)
 		{
-			this.BackgroundImage=this.Enabled?this.imageDefault:this.imageDisable;
+			this.BackgroundImage=this.Enabled?(selected?this.imageSelect:this.imageDefault):this.imageDisable;
 			base.OnEnabledChanged (e);
 		}
 		/// <summary>

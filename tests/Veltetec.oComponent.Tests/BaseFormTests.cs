@@ -61,6 +61,10 @@ namespace Veltetec.oComponent.Tests
             BaseForm form = Ui.Shown(new BaseForm());
             bool closed = false;
             form.FormClosed += delegate { closed = true; };
+            bool pressed = false;
+            Ui.Field<PictureBox>(form, "pBoxClose").MouseDown += delegate { pressed = true; };
+            Ui.Press(Ui.Field<PictureBox>(form, "pBoxClose"), 2, 2);
+            Assert.True(pressed);
             Ui.Click(Ui.Field<PictureBox>(form, "pBoxMin"));
             Ui.Click(Ui.Field<PictureBox>(form, "pBoxClose"));
             Assert.True(closed);

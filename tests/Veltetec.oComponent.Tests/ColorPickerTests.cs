@@ -99,6 +99,12 @@ namespace Veltetec.oComponent.Tests
                 Assert.Equal(LinearGradientMode.Vertical, picker.LinearMode);
                 Assert.Equal(1, changes);
 
+                // A swatch pressed beside a control of another kind still releases the others.
+                swatches.Controls.Add(new Label());
+                Ui.Press(Ui.Field<Control>(swatches, "lcb2"), 5, 5);
+                Assert.True(Ui.Field<ColorRectangle>(swatches, "lcb2").Selected);
+                Assert.False(Ui.Field<ColorRectangle>(swatches, "lcb3").Selected);
+
                 picker.ShowLinearColorBar = false;
                 Assert.Equal(210, picker.Height);
                 Assert.True(picker.SingleColor);

@@ -59,6 +59,18 @@ namespace Veltetec.oComponent.Tests
             Assert.Same(b.ImageDefault, b.BackgroundImage);
             b.Enabled = false;
             Assert.Same(b.ImageDisable, b.BackgroundImage);
+
+            // A selected self-locking button shows its pressed picture again once enabled.
+            oButton locked = Button(panel, false);
+            Ui.Press(locked, 1, 1);
+            locked.Enabled = false;
+            locked.Enabled = true;
+            Assert.Same(locked.ImageSelect, locked.BackgroundImage);
+            locked.ImageDefault = new Bitmap(4, 4);
+            Assert.Same(locked.ImageSelect, locked.BackgroundImage);
+
+            // The designer writes Selected before SelfLocking.
+            Assert.True(new oButton { Selected = true, SelfLocking = true }.Selected);
         }
 
         [Fact]
@@ -125,6 +137,7 @@ namespace Veltetec.oComponent.Tests
                 for (int i = 0; i < 3; i++)
                     ((TabButton)bar.Controls[i]).ContextControls = new Control[] { pages[i] };
                 bar.Text = "A,,C";
+                Assert.Equal("A,,C", bar.Text);
                 Ui.Shown(form);
                 int changes = 0;
                 bar.SelectedIndexChanged += delegate { changes++; };
@@ -145,9 +158,22 @@ namespace Veltetec.oComponent.Tests
                 Assert.Equal(new[] { true, false, false }, new[] { pages[0].Visible, pages[1].Visible, pages[2].Visible });
                 Assert.Equal(2, changes);
 
+                // Selecting a selected tab again leaves it in place; deselecting hides its controls.
+                TabButton first = (TabButton)bar.Controls[0];
+                int top = first.Top;
+                first.Selected = true;
+                Assert.Equal(top, first.Top);
+                first.Selected = false;
+                Assert.False(first.Selected);
+                Assert.False(pages[0].Visible);
+                Assert.Equal(bar.Controls[1].Top, first.Top);
+
+                // Removing the selected last tab leaves the others their own pictures.
+                bar.SelectedIndex = 2;
                 bar.TabCount = 2;
                 Assert.Equal(2, bar.Controls.Count);
                 Assert.Equal(150, bar.Controls[1].Width);
+                Assert.True(Ui.Near(Color.LightSteelBlue, ((Bitmap)bar.Controls[0].BackgroundImage).GetPixel(0, 0)));
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -120,6 +121,9 @@ namespace Veltetec.oComponent.Tests
             {
                 File.Delete(file);
             }
+            // A missing file is reported, not waited for.
+            Task missing = Task.Run(() => thumbnail.GetThumbnail(file, IntPtr.Zero));
+            Assert.Throws<AggregateException>(() => missing.Wait(5000));
 
             Bitmap tall = new Bitmap(thumbnail.GetThumbnail(null, Solid(50, 200, Color.Blue).GetHbitmap()));
             Assert.True(Ui.Near(Color.Blue, tall.GetPixel(50, 50)));
