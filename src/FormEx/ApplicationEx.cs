@@ -1,5 +1,6 @@
 namespace Veltetec.oComponent.FormEx
 {
+    using System;
     using System.Globalization;
     using System.Reflection.Emit;
     using System.Threading;
@@ -28,11 +29,12 @@ namespace Veltetec.oComponent.FormEx
         //     exe进程的名称，作为mutex的名称
         public static void Run(Form mainForm, string exeName)
         {
+            Mutex mutex = null;
             if (!enableMutilInstance)//禁止复制 运行程序
             {
                 bool createNew;
                 // The check only finds another copy if every copy passes the same exeName.
-                Mutex mutex = new Mutex(false, exeName, out createNew);
+                mutex = new Mutex(false, exeName, out createNew);
                 // A zero timeout returns at once. True means this process now holds the named
                 // mutex. False means another holder has it, and the form is never shown.
                 if (!mutex.WaitOne(0, false))
@@ -60,6 +62,8 @@ namespace Veltetec.oComponent.FormEx
             }
 
             Application.Run(mainForm);
+            // Keeps the held mutex from being collected, and so released, while the form runs.
+            GC.KeepAlive(mutex);
         }
 
         /// <summary>
@@ -67,11 +71,11 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static void Run(Form mainForm, string exeName, bool msgBox)
         {
-
+            Mutex mutex = null;
             if (!enableMutilInstance)//禁止复制 运行程序
             {
                 bool createNew;
-                Mutex mutex = new Mutex(false, exeName, out createNew);
+                mutex = new Mutex(false, exeName, out createNew);
 
                 if (!mutex.WaitOne(0, false))
                 {
@@ -98,6 +102,8 @@ namespace Veltetec.oComponent.FormEx
             }
 
             Application.Run(mainForm);
+            // Keeps the held mutex from being collected, and so released, while the form runs.
+            GC.KeepAlive(mutex);
         }
 
         /// <summary>

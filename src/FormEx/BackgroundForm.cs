@@ -34,14 +34,14 @@ namespace Veltetec.oComponent.FormEx
             set { backImage = value; Invalidate(); }
         }
 
-        [Category("Custom"), Description("背景绘制模式时，背景图片在窗体上显示的区域"), DefaultValue(typeof(BackImageRect), "WholeFrame")]
+        [Category("Custom"), Description("背景绘制模式时，背景图片在窗体上显示的区域"), DefaultValue(typeof(BackImageRect), "ClientRect")]
         public BackImageRect BackImageDestRect
         {
             get { return this.backImageRect; }
             set { backImageRect = value; }
         }
 
-        [Category("Custom"), Description("背景绘制模式时，背景图片要显示的区域"), DefaultValue(typeof(BackImageRect), "WholeFrame")]
+        [Category("Custom"), Description("背景绘制模式时，背景图片要显示的区域"), DefaultValue(typeof(BackImageRect), "ClientRect")]
         public BackImageRect BackImageSourceRect
         {
             get { return this.backImageRectSrc; }
@@ -191,7 +191,12 @@ namespace Veltetec.oComponent.FormEx
                             if (backgroundDrawMode == BackgroundDrawMode.BackColor)
                                 ctrl.BackColor = this.BackColor;
                             else
-                                ctrl.BackColor = Color.Transparent;
+                            {
+                                // A control that refuses a transparent back colour, such as a
+                                // TextBox, keeps its own.
+                                try { ctrl.BackColor = Color.Transparent; }
+                                catch (System.ArgumentException) { }
+                            }
                         }
                         break;
                 }

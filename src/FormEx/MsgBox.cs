@@ -42,6 +42,7 @@ namespace Veltetec.oComponent.FormEx
             int result = 0;
 
             ck1.Visible = bt1.Visible = bt3.Visible = bt4.Visible = bt5.Visible = false;
+            bt2.Visible = true;
             this.Text = captionText;
             this.lbMsg.Text = msgText;
             this.bt2.Text = buttontText;

@@ -48,8 +48,9 @@ namespace Veltetec.oComponent.FormEx
             }
             else if ((ParentWindow).BackgroundDrawMode == BackgroundDrawMode.BackgroundImage)
             {
-                OntabtImageClick();
-                tabBar.BackColor = Color.Transparent;
+                // Selecting the image tab opens its page through tabBar_SelectedIndexChanged, so
+                // a click on the colour tab then switches back.
+                tabBar.SelectedIndex = 1;
             }
         }
         private void tabBar_SelectedIndexChanged(object sender, EventArgs e)
@@ -102,7 +103,7 @@ namespace Veltetec.oComponent.FormEx
             picList.Location = cpik.Location;
             this.Height = ImagePageHeight;
             ParentWindow.BackgroundDrawMode = this.BackgroundDrawMode = BackgroundDrawMode.BackgroundImage;
-            if (picList.SelctedIndex > 0)
+            if (picList.SelctedIndex >= 0)
             {
                 this.BackImage = ParentWindow.BackImage = picList.SelctedImage;
             }

@@ -12,6 +12,7 @@ namespace Veltetec.oComponent.Tests
             public Label label = new Label();
             public Label notShown = null;
             public ToolStripMenuItem item = new ToolStripMenuItem("x");
+            public TextBox text = new TextBox();
         }
 
         [Fact]
@@ -44,6 +45,7 @@ namespace Veltetec.oComponent.Tests
                 form.TransparentAllControl = true;
                 Assert.Equal(Color.Transparent, form.label.BackColor);
                 Assert.Equal(Color.Transparent, form.item.BackColor);
+                Assert.Equal(Color.Navy, form.text.BackColor);   // a TextBox cannot be transparent
 
                 form.ForeColor = Color.Green;
                 form.TransparentAllControl = false;

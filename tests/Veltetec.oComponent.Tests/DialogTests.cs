@@ -60,6 +60,25 @@ namespace Veltetec.oComponent.Tests
         }
 
         [Fact]
+        public void MsgBoxShowsTheButtonsOfEachCallOnTheSameBox()
+        {
+            using (BackgroundForm owner = Ui.Shown(new BackgroundForm()))
+            {
+                MsgBox box = new MsgBox(owner);
+                Action<MsgBox> answer = null;
+                box.VisibleChanged += delegate { if (box.Visible) box.BeginInvoke(new MethodInvoker(() => answer(box))); };
+                answer = b => b.Close();
+                box.Show("text only");
+                answer = b =>
+                {
+                    Button ok = Ui.Field<Button>(b, "bt2");
+                    if (ok.Visible) ok.PerformClick(); else b.Close();
+                };
+                Assert.Equal(1, box.Show("c", "t", "OK"));
+            }
+        }
+
+        [Fact]
         public void ColorPickerDialogKeepsTheColourAndWidensForTheWheel()
         {
             using (BackgroundForm owner = Ui.Shown(new BackgroundForm()))
@@ -140,18 +159,61 @@ namespace Veltetec.oComponent.Tests
                     PictureList list = Ui.Field<PictureList>(dialog, "picList");
                     Assert.Equal(8, list.Images.Length);
                     list.Refresh();
-                    // Third cell of the first row: 28 + 2 * 100 plus half a cell.
-                    Ui.Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 278, 55, 0));
-                    Assert.Equal(2, list.SelctedIndex);
-                    Color expected = new Bitmap(Util.GetEmbeddedResourceImage("Veltetec.oComponent.Resources.Skin.skin2.jpg")).GetPixel(5, 5);
+                    // The first cell of the 4 x 2 grid of 100-pixel cells centred in the list.
+                    PressAt(list, (list.Width - 400) / 2 + 50, (list.Height - 200) / 2 + 50);
+                    Assert.Equal(0, list.SelctedIndex);
+                    Color expected = new Bitmap(Util.GetEmbeddedResourceImage("Veltetec.oComponent.Resources.Skin.skin0.jpg")).GetPixel(5, 5);
                     Assert.Equal(expected, ((Bitmap)owner.BackImage).GetPixel(5, 5));
 
                     // Back on the colour tab, Apply switches the mode back and says so.
                     Ui.Click(tabBar.Controls[0]);
                     Ui.Field<Button>(dialog, "btApply").PerformClick();
                     Assert.Equal(2, modeChanges);
+                    Assert.Equal(BackgroundDrawMode.BackColor, owner.BackgroundDrawMode);
+
+                    // The image tab again puts the chosen skin back.
+                    Ui.Click(tabBar.Controls[1]);
+                    Assert.Same(list.SelctedImage, dialog.BackImage);
                 });
-                Assert.Equal(BackgroundDrawMode.BackColor, owner.BackgroundDrawMode);
+
+                // Opened on an owner in image mode, the image tab is the selected one, so a click
+                // on the colour tab switches to the colour page.
+                WithSkinDialog(owner, dialog =>
+                {
+                    TabBar tabBar = Ui.Field<TabBar>(dialog, "tabBar");
+                    Assert.Equal(1, tabBar.SelectedIndex);
+                    Ui.Click(tabBar.Controls[0]);
+                    Assert.True(dialog.cpik.Visible);
+                });
+            }
+        }
+
+        /// <summary>Presses the list where the pointer is, as the window system does.</summary>
+        static void PressAt(PictureList list, int x, int y)
+        {
+            Cursor.Position = list.PointToScreen(new Point(x, y));
+            Ui.Press(list, x, y);
+        }
+
+        [Fact]
+        public void PictureListSelectsOnlyFilledCellsOfItsColumns()
+        {
+            using (Form form = new Form())
+            {
+                PictureList list = new PictureList(new Image[] { new Bitmap(4, 4), new Bitmap(4, 4), new Bitmap(4, 4), new Bitmap(4, 4), new Bitmap(4, 4) });
+                list.Size = new Size(300, 200);
+                list.Columns = 3;
+                form.Controls.Add(list);
+                Ui.Shown(form);
+                list.Refresh();
+
+                PressAt(list, 250, 50);    // the third column is there only with 3 columns
+                Assert.Equal(2, list.SelctedIndex);
+                PressAt(list, 250, 150);   // the empty sixth cell
+                Assert.Equal(2, list.SelctedIndex);
+
+                list.Images = new Image[] { new Bitmap(4, 4) };
+                Assert.Null(list.SelctedImage);
             }
         }
 
