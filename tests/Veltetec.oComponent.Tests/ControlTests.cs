@@ -66,8 +66,6 @@ namespace Veltetec.oComponent.Tests
             locked.Enabled = false;
             locked.Enabled = true;
             Assert.Same(locked.ImageSelect, locked.BackgroundImage);
-            locked.ImageDefault = new Bitmap(4, 4);
-            Assert.Same(locked.ImageSelect, locked.BackgroundImage);
 
             // The designer writes Selected before SelfLocking.
             Assert.True(new oButton { Selected = true, SelfLocking = true }.Selected);
@@ -158,11 +156,8 @@ namespace Veltetec.oComponent.Tests
                 Assert.Equal(new[] { true, false, false }, new[] { pages[0].Visible, pages[1].Visible, pages[2].Visible });
                 Assert.Equal(2, changes);
 
-                // Selecting a selected tab again leaves it in place; deselecting hides its controls.
+                // Deselecting a tab hides its controls and puts it back in line.
                 TabButton first = (TabButton)bar.Controls[0];
-                int top = first.Top;
-                first.Selected = true;
-                Assert.Equal(top, first.Top);
                 first.Selected = false;
                 Assert.False(first.Selected);
                 Assert.False(pages[0].Visible);

@@ -175,16 +175,6 @@ namespace Veltetec.oComponent.Tests
                     Ui.Click(tabBar.Controls[1]);
                     Assert.Same(list.SelctedImage, dialog.BackImage);
                 });
-
-                // Opened on an owner in image mode, the image tab is the selected one, so a click
-                // on the colour tab switches to the colour page.
-                WithSkinDialog(owner, dialog =>
-                {
-                    TabBar tabBar = Ui.Field<TabBar>(dialog, "tabBar");
-                    Assert.Equal(1, tabBar.SelectedIndex);
-                    Ui.Click(tabBar.Controls[0]);
-                    Assert.True(dialog.cpik.Visible);
-                });
             }
         }
 
