@@ -44,14 +44,13 @@ namespace Veltetec.oComponent
                         if (fs.Length != 0)
                             break;
                         fs.Close();
-                        Thread.Sleep(500);
                     }
                     catch (IOException)
                     {
                         if (!File.Exists(strFilePath))
                             throw;
-                        Thread.Sleep(500);
                     }
+                    Thread.Sleep(500);
                 }
                 // The stream stays open until drawing is finished, because an image loaded from a
                 // stream still reads from that stream.
