@@ -89,7 +89,7 @@ namespace Veltetec.oComponent
 
         [Description("当前选择序号")]
         [Category("Custom")]
-        public int SelctedIndex
+        public int SelectedIndex
         {
             get
             {
@@ -112,7 +112,7 @@ namespace Veltetec.oComponent
 
         [Description("当前选择图片")]
         [Category("Custom")]
-        public Image SelctedImage
+        public Image SelectedImage
         {
             get
             {
@@ -157,7 +157,7 @@ namespace Veltetec.oComponent
             base.OnMouseLeave(e);
         }
 
-        void DrawSelectedBoarder(Graphics g,int index)
+        void DrawSelectedBorder(Graphics g,int index)
         {
             if (index<0) return;
             Rectangle rectImg = new Rectangle(0, 0, imgWidth, imgHeight);
@@ -199,7 +199,7 @@ namespace Veltetec.oComponent
                 }               
             }
             // Drawn after the images so the border sits on top.
-            DrawSelectedBoarder(g, selectedIndex);
+            DrawSelectedBorder(g, selectedIndex);
             e.Graphics.DrawImage(bg, this.ClientRectangle);
             bg.Dispose();
             g.Dispose();

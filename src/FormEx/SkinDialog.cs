@@ -103,9 +103,9 @@ namespace Veltetec.oComponent.FormEx
             picList.Location = cpik.Location;
             this.Height = ImagePageHeight;
             ParentWindow.BackgroundDrawMode = this.BackgroundDrawMode = BackgroundDrawMode.BackgroundImage;
-            if (picList.SelctedIndex >= 0)
+            if (picList.SelectedIndex >= 0)
             {
-                this.BackImage = ParentWindow.BackImage = picList.SelctedImage;
+                this.BackImage = ParentWindow.BackImage = picList.SelectedImage;
             }
             // Unlike Apply, this raises BackgroundDrawModeChanged every time the image tab opens.
             if (BackgroundDrawModeChanged != null) BackgroundDrawModeChanged(this, null);
@@ -116,7 +116,7 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         private void picList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.BackImage = ParentWindow.BackImage = picList.SelctedImage;
+            this.BackImage = ParentWindow.BackImage = picList.SelectedImage;
         }
 
         #region Event
@@ -196,7 +196,7 @@ namespace Veltetec.oComponent.FormEx
             this.picList.Images = new System.Drawing.Image[0];
             this.picList.Location = new System.Drawing.Point(3, 293);
             this.picList.Name = "picList";
-            this.picList.SelctedIndex = -1;
+            this.picList.SelectedIndex = -1;
             this.picList.Size = new System.Drawing.Size(456, 210);
             this.picList.TabIndex = 7;
             this.picList.SelectedIndexChanged += new System.EventHandler(this.picList_SelectedIndexChanged);

@@ -161,7 +161,7 @@ namespace Veltetec.oComponent.Tests
                     list.Refresh();
                     // The first cell of the 4 x 2 grid of 100-pixel cells centred in the list.
                     PressAt(list, (list.Width - 400) / 2 + 50, (list.Height - 200) / 2 + 50);
-                    Assert.Equal(0, list.SelctedIndex);
+                    Assert.Equal(0, list.SelectedIndex);
                     Color expected = new Bitmap(Util.GetEmbeddedResourceImage("Veltetec.oComponent.Resources.Skin.skin0.jpg")).GetPixel(5, 5);
                     Assert.Equal(expected, ((Bitmap)owner.BackImage).GetPixel(5, 5));
 
@@ -173,7 +173,7 @@ namespace Veltetec.oComponent.Tests
 
                     // The image tab again puts the chosen skin back.
                     Ui.Click(tabBar.Controls[1]);
-                    Assert.Same(list.SelctedImage, dialog.BackImage);
+                    Assert.Same(list.SelectedImage, dialog.BackImage);
                 });
             }
         }
@@ -198,12 +198,12 @@ namespace Veltetec.oComponent.Tests
                 list.Refresh();
 
                 PressAt(list, 250, 50);    // the third column is there only with 3 columns
-                Assert.Equal(2, list.SelctedIndex);
+                Assert.Equal(2, list.SelectedIndex);
                 PressAt(list, 250, 150);   // the empty sixth cell
-                Assert.Equal(2, list.SelctedIndex);
+                Assert.Equal(2, list.SelectedIndex);
 
                 list.Images = new Image[] { new Bitmap(4, 4) };
-                Assert.Null(list.SelctedImage);
+                Assert.Null(list.SelectedImage);
             }
         }
 
