@@ -47,13 +47,13 @@ namespace Veltetec.oComponent
             if (count > 0)//数量发生变化的时候，重新设置按钮的大小，现在用的是均分策略
             {
                 int btnWidth = this.Width / count;
-                int btnHight = this.Height;
+                int btnHeight = this.Height;
                 for (int i = 0; i < count; i++)
                 {
                     // A child that is not a TabButton gives null here.
-                    TabButton tabb=this.Controls[i] as TabButton;
-                    tabb.Size = new Size(btnWidth, btnHight);
-                    tabb.Left = i * btnWidth;
+                    TabButton tb=this.Controls[i] as TabButton;
+                    tb.Size = new Size(btnWidth, btnHeight);
+                    tb.Left = i * btnWidth;
                 }               
             }
          }
@@ -169,12 +169,12 @@ namespace Veltetec.oComponent
             {
                // The difference is taken against Controls.Count rather than tabCount. Buttons are
                // added and removed at the end, so existing buttons keep their index and text.
-               int curValue=value-this.Controls.Count;//当前的值和原先的值的差距是
-               if (curValue == 0)
+               int difference=value-this.Controls.Count;//当前的值和原先的值的差距是
+               if (difference == 0)
                   return;
-               if (curValue > 0)//增加副件
+               if (difference > 0)//增加副件
                {
-                  for (int i = 0; i < curValue; ++i)
+                  for (int i = 0; i < difference; ++i)
                   {
                      TabButton tb = new TabButton();
                      this.Controls.Add(tb);
@@ -183,7 +183,7 @@ namespace Veltetec.oComponent
                }
                else//移除控件
                {
-                  for (int i = 0; i < Math.Abs(curValue); ++i)
+                  for (int i = 0; i < Math.Abs(difference); ++i)
                   {
                      TabButton tb = this.Controls[this.Controls.Count-1] as TabButton;
                      // Removed buttons are disposed here and cannot be reused.

@@ -17,7 +17,7 @@ namespace Veltetec.oComponent
     {
         private Image smallIcon=null;
         private string txt = "TabButton";
-        private Image defalutImage = Resources.tabdefault;
+        private Image defaultImage = Resources.tabdefault;
         private Image downImage = Resources.tabover ;
         private bool selected = false;
         private List<Control> listControl = new List<Control>();
@@ -28,7 +28,7 @@ namespace Veltetec.oComponent
             this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);//支持透明色
             this.DoubleBuffered = true;//双缓冲
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer, true);
-            this.BackgroundImage = defalutImage;
+            this.BackgroundImage = defaultImage;
             this.BackgroundImageLayout = ImageLayout.Stretch;
         }
         private void DeleteRes()
@@ -38,10 +38,10 @@ namespace Veltetec.oComponent
               smallIcon.Dispose();
               smallIcon=null;
            }
-           if(defalutImage!=null)
+           if(defaultImage!=null)
            {
-              defalutImage.Dispose();
-              defalutImage=null;
+              defaultImage.Dispose();
+              defaultImage=null;
            }
            if(downImage!=null)
            {
@@ -53,7 +53,7 @@ namespace Veltetec.oComponent
         /// <summary>
         /// Returns without any change when the button has no parent yet.
         /// </summary>
-        private void DrawSeletedStauts()
+        private void DrawSelectedStatus()
         {
            if(this.Parent==null)
               return ;
@@ -80,7 +80,7 @@ namespace Veltetec.oComponent
                     // Hides the sibling's linked controls, since its selected flag was just
                     // cleared.
                     this.OnContextControlChanged(tb.ContextControls,tb.selected);
-                    tb.BackgroundImage = tb.defalutImage;
+                    tb.BackgroundImage = tb.defaultImage;
                     tb.Top = 0;
                     tb.Height = this.Height + 2;
                  }
@@ -117,14 +117,14 @@ namespace Veltetec.oComponent
                 return;
             if (e.Button != MouseButtons.Left)
                 return;
-            this.DrawSeletedStauts();
+            this.DrawSelectedStatus();
             base.OnMouseClick(e);
         }
         protected override void OnMouseLeave(EventArgs e)
         {
            // A selected tab keeps the hover image after the mouse leaves.
            if (!this.selected)
-              this.BackgroundImage = this.defalutImage;
+              this.BackgroundImage = this.defaultImage;
         }
         protected override void OnMouseEnter(EventArgs e)
         {
@@ -215,13 +215,13 @@ namespace Veltetec.oComponent
                // Selecting runs the selection layout, which also deselects sibling tabs; deselecting
                // puts this tab back as a sibling and hides its linked controls.
                if (value)
-                  this.DrawSeletedStauts();
+                  this.DrawSelectedStatus();
                else
                {
                   this.Top -= 2;
                   this.Height += 2;
                   this.OnContextControlChanged(this.ContextControls, false);
-                  this.BackgroundImage = this.defalutImage;
+                  this.BackgroundImage = this.defaultImage;
                }
             }
         }
