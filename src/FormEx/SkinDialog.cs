@@ -40,13 +40,13 @@ namespace Veltetec.oComponent.FormEx
             };
             // Opens the tab matching the owner's current mode. In colour mode the picker is seeded
             // with the owner's colour and opacity, so Apply keeps them unless changed.
-            if ((ParentWindow).BackgroundDrawMode == BackgroundDrawMode.BackColor)
+            if (ParentWindow.BackgroundDrawMode == BackgroundDrawMode.BackColor)
             {
-                OntabtColorClick();
+                OnColorTabSelected();
                 cpik.SelectedRGBColor = ParentWindow.BackColor;
                 cpik.Opacity = (float)ParentWindow.Opacity;
             }
-            else if ((ParentWindow).BackgroundDrawMode == BackgroundDrawMode.BackgroundImage)
+            else if (ParentWindow.BackgroundDrawMode == BackgroundDrawMode.BackgroundImage)
             {
                 // Selecting the image tab opens its page through tabBar_SelectedIndexChanged, so
                 // a click on the colour tab then switches back.
@@ -56,20 +56,20 @@ namespace Veltetec.oComponent.FormEx
         private void tabBar_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (tabBar.SelectedIndex == 0)
-                OntabtColorClick();
+                OnColorTabSelected();
             else
             {
-                OntabtImageClick();
+                OnImageTabSelected();
                 tabBar.BackColor = Color.Transparent;
             }
         }
-        private void OntabtColorClick()
+        private void OnColorTabSelected()
         {
             this.Height = ColorPageHeight;
             cpik.Visible = btApply.Visible = true;
             picList.Visible = false;
         }
-        private void button1_Click(object sender, EventArgs e)
+        private void btApply_Click(object sender, EventArgs e)
         {
             // BackgroundDrawModeChanged is raised here only when the mode actually switches.
             if (this.BackgroundDrawMode != BackgroundDrawMode.BackColor)
@@ -82,7 +82,7 @@ namespace Veltetec.oComponent.FormEx
             this.BackImage = null;
             this.Opacity = ParentWindow.Opacity = cpik.Opacity;
             // Alpha is forced to 255. Translucency comes only from Opacity.
-            this.BackColor = ParentWindow.BackColor = Color.FromArgb(255, (int)SelectedRGBColor.R, SelectedRGBColor.G, SelectedRGBColor.B);
+            this.BackColor = ParentWindow.BackColor = Color.FromArgb(255, SelectedRGBColor.R, SelectedRGBColor.G, SelectedRGBColor.B);
             Color foreTempColor = Color.Empty;
             // Text colour contrasts with lightness. For example, 0.3 gives white and 0.7 gives
             // black. A value outside 0..1 leaves Color.Empty.
@@ -94,7 +94,7 @@ namespace Veltetec.oComponent.FormEx
             this.TransparentAllControl = ParentWindow.TransparentAllControl = true;
         }
 
-        private void OntabtImageClick()
+        private void OnImageTabSelected()
         {            
             cpik.Visible = btApply.Visible = false;
             picList.Visible = true;
@@ -209,7 +209,7 @@ namespace Veltetec.oComponent.FormEx
             this.btApply.TabIndex = 8;
             this.btApply.Text = "应用";
             this.btApply.UseVisualStyleBackColor = true;
-            this.btApply.Click += new System.EventHandler(this.button1_Click);
+            this.btApply.Click += new System.EventHandler(this.btApply_Click);
             // 
             // tabBar
             // 
