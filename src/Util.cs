@@ -214,20 +214,20 @@ namespace Veltetec.oComponent
           if (fm.WindowState == FormWindowState.Maximized || !fm.MaximizeBox)
               return 0;
           // Resize band width in pixels, measured inside the client area.
-          int val = 5;
+          int band = 5;
           Win32.NCHTTEST_RET htCode = Win32.NCHTTEST_RET.HTNOWHERE;
          // vPoint arrives in screen coordinates; all tests below use client coordinates.
          vPoint = fm.PointToClient(vPoint);
          // Corners win over edges because the X test runs first: on a 400x300 client, (398, 2) is
          // top-right and (398, 150) is right.
-         if (vPoint.X <= val)
+         if (vPoint.X <= band)
          {
-            if (vPoint.Y <= val)
+            if (vPoint.Y <= band)
             {
                Cursor.Current = Cursors.SizeNWSE;
                htCode = Win32.NCHTTEST_RET.HTTOPLEFT;
             }
-            else if (vPoint.Y >= fm.ClientRectangle.Height - val)
+            else if (vPoint.Y >= fm.ClientRectangle.Height - band)
             {
                Cursor.Current = Cursors.SizeNESW;
                htCode = Win32.NCHTTEST_RET.HTBOTTOMLEFT;
@@ -238,14 +238,14 @@ namespace Veltetec.oComponent
                htCode = Win32.NCHTTEST_RET.HTLEFT;
             }
          }
-         else if (vPoint.X >= fm.ClientSize.Width - val)
+         else if (vPoint.X >= fm.ClientSize.Width - band)
          {
-            if (vPoint.Y <= val)
+            if (vPoint.Y <= band)
             {
                Cursor.Current = Cursors.SizeNESW;
                htCode = Win32.NCHTTEST_RET.HTTOPRIGHT;
             }
-            else if (vPoint.Y >= fm.ClientRectangle.Height - val)
+            else if (vPoint.Y >= fm.ClientRectangle.Height - band)
             {
                Cursor.Current = Cursors.SizeNWSE;
                htCode = Win32.NCHTTEST_RET.HTBOTTOMRIGHT;
@@ -256,12 +256,12 @@ namespace Veltetec.oComponent
                htCode = Win32.NCHTTEST_RET.HTRIGHT;
             }
          }
-         else if (vPoint.Y <= val)
+         else if (vPoint.Y <= band)
          {
             Cursor.Current = Cursors.SizeNS;
             htCode = Win32.NCHTTEST_RET.HTTOP;
          }
-         else if (vPoint.Y >= fm.ClientRectangle.Height - val)
+         else if (vPoint.Y >= fm.ClientRectangle.Height - band)
          {
             Cursor.Current = Cursors.SizeNS;
             htCode = Win32.NCHTTEST_RET.HTBOTTOM;

@@ -311,7 +311,7 @@ namespace Veltetec.oComponent.FormEx
             //绘制分割线
             if (showTitleBarGap)
             {
-                e.Graphics.DrawLine(Pens.CadetBlue, (PointF)new Point(ClientRectangleReal.X, titleBarHeight), new Point(ClientRectangleReal.Width, titleBarHeight));
+                e.Graphics.DrawLine(Pens.CadetBlue, new Point(ClientRectangleReal.X, titleBarHeight), new Point(ClientRectangleReal.Width, titleBarHeight));
             }
             
 
@@ -354,7 +354,7 @@ namespace Veltetec.oComponent.FormEx
         protected override void WndProc(ref Message m)
         {
             // Width in pixels of the band along each edge that acts as a resize handle.
-            int i = 5;     //设置当鼠标下鼠标的位置为边框时要调整的宽度和高度
+            int band = 5;     //设置当鼠标下鼠标的位置为边框时要调整的宽度和高度
             Point pt;
             switch(m.Msg)
             {
@@ -372,28 +372,28 @@ namespace Veltetec.oComponent.FormEx
                     pt = this.PointToClient(pt);
                     // Corners are tested before plain sides, so a point inside two bands reports
                     // the diagonal code.
-                    if (pt.X <= i)
+                    if (pt.X <= band)
                     {
-                        if (pt.Y <= i)
-                            m.Result = (IntPtr)13;    // HTTOPLEFT
-                        else if (pt.Y >= this.ClientRectangle.Height - i)
-                            m.Result = (IntPtr)16;    // HTBOTTOMLEFT
+                        if (pt.Y <= band)
+                            m.Result = (IntPtr)Win32.NCHTTEST_RET.HTTOPLEFT;
+                        else if (pt.Y >= this.ClientRectangle.Height - band)
+                            m.Result = (IntPtr)Win32.NCHTTEST_RET.HTBOTTOMLEFT;
                         else
-                            m.Result = (IntPtr)10;    // HTLEFT
+                            m.Result = (IntPtr)Win32.NCHTTEST_RET.HTLEFT;
                     }
-                    else if (pt.X >= this.Rectangle.Width - i)
+                    else if (pt.X >= this.Rectangle.Width - band)
                     {
-                        if (pt.Y <= i)
-                            m.Result = (IntPtr)14;    // HTTOPRIGHT
-                        else if (pt.Y >= this.ClientRectangle.Height - i)
-                            m.Result = (IntPtr)17;    // HTBOTTOMRIGHT
+                        if (pt.Y <= band)
+                            m.Result = (IntPtr)Win32.NCHTTEST_RET.HTTOPRIGHT;
+                        else if (pt.Y >= this.ClientRectangle.Height - band)
+                            m.Result = (IntPtr)Win32.NCHTTEST_RET.HTBOTTOMRIGHT;
                         else
-                            m.Result = (IntPtr)11;    // HTRIGHT
+                            m.Result = (IntPtr)Win32.NCHTTEST_RET.HTRIGHT;
                     }
-                    else if (pt.Y <= i)
-                        m.Result = (IntPtr)12;        // HTTOP
-                    else if (pt.Y >= this.ClientRectangle.Height - i)
-                        m.Result = (IntPtr)15;        // HTBOTTOM
+                    else if (pt.Y <= band)
+                        m.Result = (IntPtr)Win32.NCHTTEST_RET.HTTOP;
+                    else if (pt.Y >= this.ClientRectangle.Height - band)
+                        m.Result = (IntPtr)Win32.NCHTTEST_RET.HTBOTTOM;
                     break;
                 default:
                     base.WndProc(ref m);
