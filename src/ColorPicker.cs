@@ -85,7 +85,7 @@ namespace Veltetec.oComponent
                 // 128 gives 128/255, about 0.502.
                 if (twoCB.SelfColorChange) //自己改变保存的颜色
                 {
-                    opacity = twoCB.SelectedRGBColor.A / (float)255;
+                    opacity = twoCB.SelectedRGBColor.A / 255f;
                     opacitySlider.Percent = opacity;
                 }
                 if (!colorTableEx.ColorExist(tmpC))

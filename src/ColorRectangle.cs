@@ -46,8 +46,7 @@ namespace Veltetec.oComponent
         {
             // Paint subscribers draw first, and the frame is drawn over their output.
             this.RaisePaintEvent(this, e);
-            RectangleF frameRectangle = this.FrameRectangleF;
-            Util.DrawFrame(e.Graphics, frameRectangle, 6, Color.CadetBlue, this.frameWidth);
+            Util.DrawFrame(e.Graphics, this.FrameRectangleF, 6, Color.CadetBlue, this.frameWidth);
         }
 
         #region oComponent 属性 -- 外观

@@ -18,7 +18,7 @@ namespace Veltetec.oComponent
             //增加透明支持
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             DoubleBuffered = true;
-            SetStyle((ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer), true);
+            SetStyle(ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer, true);
 
             // Set the field, not the property, so no LinearModeChanged fires during construction.
             // This must follow InitializeComponent, where lcb1 (ForwardDiagonal) is the swatch
@@ -37,11 +37,6 @@ namespace Veltetec.oComponent
             LinearMode = (sender as LinearColorBox).LinearMode;
         }
 
-        void CBMouseClick(object sender, MouseEventArgs e)
-        {
-            ColorBox c = sender as ColorBox;
-            if (e.Button != MouseButtons.Left) return;
-        }
         public event EventHandler LinearModeChanged;
 
         #region 公共属性
@@ -69,10 +64,6 @@ namespace Veltetec.oComponent
         LinearGradientMode linearMode;
         #endregion
 
-        private void lcb1_Click(object sender, EventArgs e)
-        {
-
-        }
         #region 自动生成代码区
         protected override void Dispose(bool disposing)
         {

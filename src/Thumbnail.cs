@@ -56,38 +56,37 @@ namespace Veltetec.oComponent
                 // stream still reads from that stream.
                 imgOrg = Image.FromStream(fs, true, false);  
             }
-            else if (hbit != IntPtr.Zero)
+            else
             {
-                imgOrg = Image.FromHbitmap((IntPtr)hbit);  
+                imgOrg = Image.FromHbitmap(hbit);  
             }
             
             int width = imgOrg.Width;
             int height = imgOrg.Height;
             float ratio = 0.0f;
-            float ratio1 = (float)rcWidth / (float)width;
-            float ratio2 = (float)rcHeight / (float)height;
+            float widthRatio = (float)rcWidth / width;
+            float heightRatio = (float)rcHeight / height;
             int left = 0;
             int top = 0;
 
             // The smaller ratio wins so the whole picture fits, and the spare space on the other
-            // axis is centred. For example, a 100x100 frame and a 400x200 picture give ratio1 0.25
-            // and ratio2 0.5. That gives w 100, h 50, top 25.
-            if (ratio2 < ratio1)
+            // axis is centred. For example, a 100x100 frame and a 400x200 picture give widthRatio
+            // 0.25 and heightRatio 0.5. That gives w 100, h 50, top 25.
+            if (heightRatio < widthRatio)
             {
-                ratio = ratio2;
+                ratio = heightRatio;
                 left = (int)((rcWidth - width * ratio) / 2);
             }
             else
             {
-                ratio = ratio1;
+                ratio = widthRatio;
                 top = (int)((rcHeight - height * ratio) / 2);
             }
 
             int w = (int)(width * ratio);
             int h = (int)(height * ratio);
 
-            Bitmap newImg = null;
-            newImg = new Bitmap(rcWidth, rcHeight);
+            Bitmap newImg = new Bitmap(rcWidth, rcHeight);
             //转换图片的透明度为白色;
             // Under Mono a picture read from an HBITMAP has no resolution (0 dpi), which
             // SetResolution refuses; the new bitmap then keeps its own.
@@ -95,8 +94,8 @@ namespace Veltetec.oComponent
                 newImg.SetResolution(imgOrg.HorizontalResolution, imgOrg.VerticalResolution);
             
             Graphics g = Graphics.FromImage(newImg);
-            Color colorRect = Color.FromArgb(255, 255, 255, 255);
-            g.Clear(colorRect);
+            Color background = Color.White;
+            g.Clear(background);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
             
             g.DrawImage(imgOrg, left, top, w, h);
@@ -116,12 +115,12 @@ namespace Veltetec.oComponent
             }
 
             // Building the result from an HBITMAP gives an image that does not depend on newImg
-            // or on the HBITMAP, so both can be released. colorRect is the background for
+            // or on the HBITMAP, so both can be released. background is the colour given to
             // transparent pixels.
-            IntPtr hobmp = newImg.GetHbitmap(colorRect);
+            IntPtr hBitmap = newImg.GetHbitmap(background);
             newImg.Dispose();
-            Image img = Image.FromHbitmap(hobmp);
-            Win32.DeleteObject(hobmp);
+            Image img = Image.FromHbitmap(hBitmap);
+            Win32.DeleteObject(hBitmap);
             return img;  
         }
     }

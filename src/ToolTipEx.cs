@@ -57,8 +57,7 @@ namespace Veltetec.oComponent
               {
                  Type t = typeof(ToolTip);//注意这里的类名字；
                  PropertyInfo p = t.GetProperty("Handle",BindingFlags.Instance|BindingFlags.NonPublic);
-                 IntPtr pIntPtr = p == null ? IntPtr.Zero : (IntPtr)p.GetValue(this,null);
-                 return pIntPtr;
+                 return p == null ? IntPtr.Zero : (IntPtr)p.GetValue(this,null);
               }
               else
                  return IntPtr.Zero;

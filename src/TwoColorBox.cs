@@ -39,7 +39,7 @@ namespace Veltetec.oComponent {
             // event.
             selfColorChange = true;
             if (SelectedBoxChanged != null)
-                SelectedBoxChanged((sender as ColorBox), null);
+                SelectedBoxChanged(sender as ColorBox, null);
         }
 
         /// <summary>

@@ -166,8 +166,7 @@ namespace Veltetec.oComponent
       /// <param name="value"></param>
       public static void WriteIniInt(string filePath, string sectionName, string keyName, int value)
       {
-         string str = value.ToString();
-          Win32.WritePrivateProfileString(sectionName, keyName, str, filePath);
+          Win32.WritePrivateProfileString(sectionName, keyName, value.ToString(), filePath);
       }
       #endregion
        /// <summary>
