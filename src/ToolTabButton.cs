@@ -38,16 +38,16 @@ namespace Veltetec.oComponent
             //绘制所要展示的标记
             if (showUnfoldFlag)
             {
-               using (Pen forwordPen = new Pen(this.ForeColor))
+               using (Pen forePen = new Pen(this.ForeColor))
                {
-                  e.Graphics.DrawRectangle(forwordPen, this.SymbolRectangle);
+                  e.Graphics.DrawRectangle(forePen, this.SymbolRectangle);
                   // For a 24-pixel-high control the symbol is a 17x17 square from 3 to 20. Both
                   // lines cross at (11, 11), since Bottom and Right are both 20.
-                  e.Graphics.DrawLine(forwordPen, SymbolRectangle.X + 3, SymbolRectangle.Bottom / 2 + 1, SymbolRectangle.Right - 3, SymbolRectangle.Bottom / 2 + 1);
+                  e.Graphics.DrawLine(forePen, SymbolRectangle.X + 3, SymbolRectangle.Bottom / 2 + 1, SymbolRectangle.Right - 3, SymbolRectangle.Bottom / 2 + 1);
                   // The vertical stroke is drawn only while not selected: "+" when collapsed, "-"
                   // when expanded.
                   if (!this.selected)
-                     e.Graphics.DrawLine(forwordPen, SymbolRectangle.Right / 2 + 1, SymbolRectangle.Y + 3, SymbolRectangle.Right / 2 + 1, SymbolRectangle.Bottom - 3);
+                     e.Graphics.DrawLine(forePen, SymbolRectangle.Right / 2 + 1, SymbolRectangle.Y + 3, SymbolRectangle.Right / 2 + 1, SymbolRectangle.Bottom - 3);
                }
             }
             //绘制文字
@@ -62,11 +62,11 @@ namespace Veltetec.oComponent
                   {
                       // Text starts 3 pixels right of the symbol, or at 0 when the symbol is
                       // hidden, and runs to the right edge.
-                      Rectangle Rect = new Rectangle(new Point(SymbolRectangle.Right + 3, SymbolRectangle.Top), new Size(Width, Height - 1));
+                      Rectangle textRect = new Rectangle(new Point(SymbolRectangle.Right + 3, SymbolRectangle.Top), new Size(Width, Height - 1));
                       if (!showUnfoldFlag)
-                          Rect.X = 0;
-                      Rect.Width = Width - Rect.X;
-                     e.Graphics.DrawString(Text, Font, sb, Rect, sf);
+                          textRect.X = 0;
+                      textRect.Width = Width - textRect.X;
+                     e.Graphics.DrawString(Text, Font, sb, textRect, sf);
                   }
                }
             }

@@ -17,8 +17,8 @@ namespace Veltetec.oComponent.FormEx
         private BackgroundDrawMode backgroundDrawMode;
         private bool transparentAllControl;
         private Image backImage;
-        private BackImageRect backImageRect = BackImageRect.ClientRect;
-        private BackImageRect backImageRectSrc = BackImageRect.ClientRect;
+        private BackImageRect backImageDestRect = BackImageRect.ClientRect;
+        private BackImageRect backImageSourceRect = BackImageRect.ClientRect;
 
         public BackgroundForm()
         {
@@ -37,15 +37,15 @@ namespace Veltetec.oComponent.FormEx
         [Category("Custom"), Description("背景绘制模式时，背景图片在窗体上显示的区域"), DefaultValue(typeof(BackImageRect), "ClientRect")]
         public BackImageRect BackImageDestRect
         {
-            get { return this.backImageRect; }
-            set { backImageRect = value; }
+            get { return this.backImageDestRect; }
+            set { backImageDestRect = value; }
         }
 
         [Category("Custom"), Description("背景绘制模式时，背景图片要显示的区域"), DefaultValue(typeof(BackImageRect), "ClientRect")]
         public BackImageRect BackImageSourceRect
         {
-            get { return this.backImageRectSrc; }
-            set { backImageRectSrc = value; }
+            get { return this.backImageSourceRect; }
+            set { backImageSourceRect = value; }
         }
 
         [Category("Custom"), Description("使用单色模式绘制背景时的背景颜色")]
@@ -105,11 +105,11 @@ namespace Veltetec.oComponent.FormEx
                     // Destination: WholeRect uses the whole client area, ClientRect uses the area
                     // inside the border, and any other value uses the title bar only.
                     Rectangle r = this.TitleBarRectangle;
-                    if (this.backImageRect == BackImageRect.WholeRect)
+                    if (this.backImageDestRect == BackImageRect.WholeRect)
                     {
                         r = Rectangle;
                     }
-                    else if (backImageRect == BackImageRect.ClientRect)
+                    else if (backImageDestRect == BackImageRect.ClientRect)
                     {
                         r = ClientFrameRectangle; 
                     }
@@ -119,7 +119,7 @@ namespace Veltetec.oComponent.FormEx
                     // title bar height otherwise.
                     Rectangle rectSource = this.TitleBarRectangle;
                     rectSource.Width = backImage.Width;
-                    if (backImageRectSrc == BackImageRect.WholeRect || backImageRectSrc == BackImageRect.ClientRect)
+                    if (backImageSourceRect == BackImageRect.WholeRect || backImageSourceRect == BackImageRect.ClientRect)
                     {
                         rectSource.Height = backImage.Height;
                     }
@@ -152,8 +152,8 @@ namespace Veltetec.oComponent.FormEx
 
             // Scans the fields of the runtime type, so fields declared in derived forms are
             // included. Private fields of base classes are not returned.
-            FieldInfo[] nInfo = this.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic|BindingFlags.Instance);
-            foreach (FieldInfo f in nInfo)
+            FieldInfo[] fields = this.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic|BindingFlags.Instance);
+            foreach (FieldInfo f in fields)
             {
                 // Mono's own Form keeps internal fields, such as its scroll bars, that are
                 // returned here too; those belong to the framework, not to this form.
@@ -165,13 +165,11 @@ namespace Veltetec.oComponent.FormEx
                 {
                     case "ToolStripMenuItem":
                         ToolStripMenuItem item = f.GetValue(this) as ToolStripMenuItem;
-                        {
-                            item.ForeColor = ForeColor;
-                            if (backgroundDrawMode == BackgroundDrawMode.BackColor)
-                                item.BackColor = this.BackColor;
-                            else
-                                item.BackColor = Color.Transparent;
-                        }
+                        item.ForeColor = ForeColor;
+                        if (backgroundDrawMode == BackgroundDrawMode.BackColor)
+                            item.BackColor = this.BackColor;
+                        else
+                            item.BackColor = Color.Transparent;
                         break;
                     // Fields holding these form types are skipped and keep their own colours.
                     case "Form":
