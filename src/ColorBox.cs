@@ -1,8 +1,6 @@
 using System.Drawing;
-using System.Drawing.Design;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Drawing.Drawing2D;
 namespace Veltetec.oComponent
 {
     internal class ColorBox:ColorRectangle

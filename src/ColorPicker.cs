@@ -6,9 +6,6 @@ namespace Veltetec.oComponent
     using System.ComponentModel;
     using System.Threading;
     using System.Windows.Forms;
-    using System.Drawing.Design;
-    using System.Resources;
-    using Veltetec.oComponent.FormEx;
 
     /// <summary>
     /// 拾色器工具.

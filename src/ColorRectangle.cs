@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Linq;
 using System.Drawing;
-using System.Drawing.Design;
 using System.Windows.Forms;
 namespace Veltetec.oComponent
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Threading;
-using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;  
 
 namespace Veltetec.oComponent

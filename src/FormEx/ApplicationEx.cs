@@ -2,7 +2,6 @@ namespace Veltetec.oComponent.FormEx
 {
     using System;
     using System.Globalization;
-    using System.Reflection.Emit;
     using System.Threading;
     using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-using Veltetec.oComponent;
 using System;
 using System.ComponentModel;
 using System.Drawing;
